@@ -253,6 +253,9 @@ public class CharacterControllerScript : MonoBehaviour {
             }
         }
 
+        // On phones a touch also reports Mouse0, so the keys are read elsewhere only.
+        if (!Application.isMobilePlatform)
+            normalMovementPC();
     }
     void Shoot(RaycastHit2D hit) {
 

@@ -50,7 +50,7 @@ public class PauseScript : MonoBehaviour
         {
 
             PlayerPrefs.SetString("olddate", DateTime.Now.ToString());
-            random = UnityEngine.Random.Range(1, 7);
+            random = UnityEngine.Random.Range(1, 8);
             PlayerPrefs.SetInt("totalKills", 0);
             PlayerPrefs.SetInt("totalDiamonds", 0);
             PlayerPrefs.SetInt("totalLayouts", 0);
@@ -385,6 +385,8 @@ public class PauseScript : MonoBehaviour
     public void SpendDiamonds(int value)
     {
         StopCoroutine(Spending(0));
+        // Saved at once as the balance the steps of 50 end at, so a scene reload keeps it.
+        PlayerPrefs.SetInt("coins", playerStats.coins + Math.Sign(value) * ((Math.Abs(value) + 49) / 50 * 50));
         StartCoroutine(Spending(value));
     }
     IEnumerator Spending(int value)
@@ -463,15 +465,15 @@ public class PauseScript : MonoBehaviour
             {
                 case "diamonds2k":
                     SpendDiamonds(2000);
-                    GPGScript.UnlockAchievement("ACHIEVEMENT_ID_PLACEHOLDER");
+                    GPGScript.UnlockAchievement(GPGSIds.achievement_purchase);
                     break;
                 case "diamonds5k":
                     SpendDiamonds(5000);
-                    GPGScript.UnlockAchievement("ACHIEVEMENT_ID_PLACEHOLDER");
+                    GPGScript.UnlockAchievement(GPGSIds.achievement_purchase);
                     break;
                 case "diamonds12k":
                     SpendDiamonds(12500);
-                    GPGScript.UnlockAchievement("ACHIEVEMENT_ID_PLACEHOLDER");
+                    GPGScript.UnlockAchievement(GPGSIds.achievement_purchase);
                     break;
 
                 default:

@@ -495,7 +495,7 @@ public class PlayerStats : MonoBehaviour
         SceneManager.LoadScene("main");
         pauseScript.DoPause();
 
-        pauseScript.ExecuteQuest(kills, coins, layouts);
+        pauseScript.ExecuteQuest(kills, score + Mathf.CeilToInt(distance), layouts);
 
         if (PlayerPrefs.GetInt("highscore") < score)
         {

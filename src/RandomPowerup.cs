@@ -18,7 +18,7 @@ public class RandomPowerup : MonoBehaviour
             ccs = collision.GetComponent<CharacterControllerScript>();
             // Every branch refills stamina to the slider's maximum and passes its own number to
             // PowerUpInfo.
-            switch (Random.Range(1, 4))
+            switch (Random.Range(1, 5))
             {
                 case 1:
                     {
