@@ -45,25 +45,13 @@ public static class MainScene
         hero.audioSource = player.AddComponent<AudioSource>();
         hero.playerStats = stats;
         hero.knife = knife;
-        GameObject[] items = new GameObject[12];
-        string[] names = { "earth", "green", "air", "cutthroat", "samurai", "overlord", "slicer", "bonescraper", "silence", "phantomsteel", "theend", "bloodrush" };
-        for (int i = 0; i < items.Length; i++)
+        // The six suits and six knives, each under the PlayerStats field of its name.
+        foreach (string item in new[] { "earth", "green", "air", "cutthroat", "samurai", "overlord", "slicer", "bonescraper", "silence", "phantomsteel", "theend", "bloodrush" })
         {
-            items[i] = Make(names[i], player);
-            items[i].SetActive(false);
+            GameObject shown = Make(item, player);
+            shown.SetActive(false);
+            typeof(PlayerStats).GetField(item).SetValue(stats, shown);
         }
-        stats.earth = items[0];
-        stats.green = items[1];
-        stats.air = items[2];
-        stats.cutthroat = items[3];
-        stats.samurai = items[4];
-        stats.overlord = items[5];
-        stats.slicer = items[6];
-        stats.bonescraper = items[7];
-        stats.silence = items[8];
-        stats.phantomsteel = items[9];
-        stats.theend = items[10];
-        stats.bloodrush = items[11];
 
         GameObject canvas = Make("Canvas");
         PauseScript pause = canvas.AddComponent<PauseScript>();
@@ -81,7 +69,7 @@ public static class MainScene
         pause.staminaText = Label("ShopStamina", canvas);
         pause.questText = Label("Quest", canvas);
         pause.shareText = Label("Share", canvas);
-        pause.powerUpText = Label("PowerUp", canvas);
+        pause.powerUpText = Label("PowerUpInfo", canvas);
         pause.pausePanel = Make("PausePanel", canvas);
         pause.slider = Make("StaminaSlider", canvas);
         hero.staminaSlider = pause.slider.AddComponent<Slider>();
@@ -131,12 +119,13 @@ public static class MainScene
 
     /// <summary>
     /// A ground layout, 62 units long: the Spawner of the next one at its start, a runner, a
-    /// power-up box, a jumper and an enemy that throws daggers.
+    /// power-up box, a jumper and an enemy that throws daggers. The boxes float above the line of
+    /// the quickdraw's ray.
     /// </summary>
     static GameObject Layout(int number, GameObject dagger, GameObject[] layouts)
     {
         GameObject layout = Engine.Asset(Make("Layout" + number));
-        GameObject spawner = Make("Spawner", layout);
+        GameObject spawner = Make("Spawner", layout, 0f, 3f);
         spawner.AddComponent<Collider2D>();
         spawner.AddComponent<Spawner>().listGrounds = layouts;
         Enemy("Runner", "runner", layout, 14f + number);
