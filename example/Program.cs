@@ -20,7 +20,7 @@ while (Engine.running && (line = Console.ReadLine()) != null)
     switch (word[0])
     {
         case "run":
-            int frames = word[1].EndsWith("s") ? (int)(float.Parse(word[1].TrimEnd('s')) / 0.02f) : int.Parse(word[1]);
+            int frames = word[1].EndsWith("s") ? (int)Math.Round(float.Parse(word[1].TrimEnd('s')) / 0.02f) : int.Parse(word[1]);
             for (int i = 0; i < frames && Engine.running; i++)
                 Engine.Frame();
             break;
@@ -42,7 +42,11 @@ while (Engine.running && (line = Console.ReadLine()) != null)
             break;
         case "contact":
         case "leave":
-            Engine.Contact(Nearest(word[1]), Nearest(word[2]), word[0] == "contact");
+            GameObject a = Nearest(word[1]), b = Nearest(word[2]);
+            if (a == null || b == null)
+                Console.WriteLine("no " + (a == null ? word[1] : word[2]));
+            else
+                Engine.Contact(a, b, word[0] == "contact");
             break;
         case "focus":
             Engine.Focus(bool.Parse(word[1]));
@@ -51,7 +55,7 @@ while (Engine.running && (line = Console.ReadLine()) != null)
             shown = new Dictionary<string, string>();
             break;
         default:
-            Console.WriteLine("commands: run N|Ns, touch X Y [Began|Moved|Stationary|Ended], press|release Space|Mouse0|Escape, button NAME, contact|leave A B, focus true|false, show");
+            Console.WriteLine("commands: run N|Ns, touch X Y [Began|Stationary|Ended], press|release Space|Mouse0|Escape, button NAME, contact|leave A B, focus true|false, show");
             break;
     }
     shown = Print(shown);
@@ -91,5 +95,5 @@ static Dictionary<string, string> Print(Dictionary<string, string> last)
 static GameObject Nearest(string name)
 {
     Vector3 hero = GameObject.Find("Player").transform.position;
-    return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.name == name).OrderBy(t => Math.Abs(t.position.x - hero.x) + Math.Abs(t.position.y - hero.y)).First().gameObject;
+    return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.name == name).OrderBy(t => Math.Abs(t.position.x - hero.x) + Math.Abs(t.position.y - hero.y)).FirstOrDefault()?.gameObject;
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
         Stationary,
         Ended
     }
