@@ -115,7 +115,7 @@ namespace UnityEngine
 
         public static void Focus(bool focus)
         {
-            foreach (MonoBehaviour script in Scripts())
+            foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
                 Call(script, "OnApplicationFocus", focus);
         }
 
@@ -222,23 +222,12 @@ namespace UnityEngine
                 Wake(child.gameObject);
         }
 
-        static List<MonoBehaviour> Scripts()
-        {
-            var scripts = new List<MonoBehaviour>();
-            foreach (GameObject obj in objects)
-            {
-                if (obj.inScene && obj.activeInHierarchy)
-                    scripts.AddRange(obj.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
-            }
-            return scripts;
-        }
-
         /// <summary>
         /// Sends a message to every live script, each started before its first call.
         /// </summary>
         static void Send(string message)
         {
-            foreach (MonoBehaviour script in Scripts())
+            foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
             {
                 if (!script.destroyed && script.gameObject.activeInHierarchy)
                 {
