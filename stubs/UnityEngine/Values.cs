@@ -188,7 +188,8 @@ namespace UnityEngine
 
         static void Set(string key, object value)
         {
-            Get(key, 0);
+            if (prefs == null)
+                Load();
             prefs[key] = value;
             var lines = new List<string>();
             foreach (KeyValuePair<string, object> pref in prefs)
