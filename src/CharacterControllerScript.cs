@@ -73,6 +73,7 @@ public class CharacterControllerScript : MonoBehaviour {
                 stamina = 10f;
                 powerUp = "empty";
                 pauseScript.PowerUpInfo(0);
+                dashing = false;
             }
 
             if (dashing) {

@@ -62,7 +62,8 @@ public class EnemyScript : MonoBehaviour {
 
     void Jump() {
 
-        gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, 2000f)); // jump
+        if (!dead)
+            gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, 2000f)); // jump
     
     }
 
@@ -116,6 +117,7 @@ public class EnemyScript : MonoBehaviour {
                     anim.Play("Rogue_death_01", 0);
                     playerStats.GainScore();
                     dead = true;
+                    ccs.Hookshot(transform.position);
                 }
 
 
@@ -130,6 +132,7 @@ public class EnemyScript : MonoBehaviour {
                     anim.Play("Rogue_death_01", 0);
                     playerStats.GainScore();
                     dead = true;
+                    ccs.Hookshot(transform.position);
                 }
 
 

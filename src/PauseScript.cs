@@ -89,7 +89,7 @@ public class PauseScript : MonoBehaviour
 
     public void SetupQuest(int questNumber)
     {
-        untilTime = oldDate;
+        untilTime = DateTime.Parse(PlayerPrefs.GetString("olddate"));
         if (ready == 1)
         {
             switch (questNumber)
@@ -296,7 +296,7 @@ public class PauseScript : MonoBehaviour
             AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
             intentObject.Call<AndroidJavaObject>("putExtra", intentObject.GetStatic<string>("EXTRA_STREAM"), uriObject);
             intentObject.Call<AndroidJavaObject>("putExtra", intentObject.GetStatic<string>("EXTRA_TEXT"), "This is great, come beat my score at \nhttps://play.google.com/store/apps/details?id=com.ExampleStudio.Game");
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
@@ -308,7 +308,7 @@ public class PauseScript : MonoBehaviour
 
 
         yield return new WaitUntil(() => isFocus);
-        if (DateTime.Now.DayOfYear > oldDate.DayOfYear)
+        if (DateTime.Now.Date > oldDate.Date && PlayerPrefs.GetString("shared") != DateTime.Today.ToString())
         {
             socialAvailable = true;
         }
@@ -316,6 +316,7 @@ public class PauseScript : MonoBehaviour
         {
             SpendDiamonds(500);
             socialAvailable = false;
+            PlayerPrefs.SetString("shared", DateTime.Today.ToString());
         }
 
         sharePanel.SetActive(false);
@@ -344,9 +345,9 @@ public class PauseScript : MonoBehaviour
         switch (result)
         {
             case ShowResult.Finished:
-                SpendDiamonds(300);
                 PlayerPrefs.SetInt("coins", playerStats.coins);
-                coinsText.text = string.Empty + playerStats.coins;
+                SpendDiamonds(300);
+                coinsText.text = "Diamonds:" + playerStats.coins;
                 break;
             case ShowResult.Skipped:
                 Debug.Log("eat ur vegetables");
@@ -460,6 +461,7 @@ public class PauseScript : MonoBehaviour
     {
         if (product != null)
         {
+            PlayerPrefs.SetInt("coins", playerStats.coins);
             // Handle the specific cases based on the product ID.
             switch (product.definition.id)
             {
@@ -481,7 +483,6 @@ public class PauseScript : MonoBehaviour
                     break;
             }
 
-            PlayerPrefs.SetInt("coins", playerStats.coins);
             buyPanel.SetActive(!buyPanel.activeSelf);
 
         }

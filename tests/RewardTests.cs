@@ -47,6 +47,7 @@ public class RewardTests : Game
         Quest(7, DateTime.Now.AddHours(-3));
         Start();
         Assert.NotEqual(drawnAt.ToString(), PlayerPrefs.GetString("olddate"));
+        Assert.StartsWith("Quest available until " + DateTime.Parse(PlayerPrefs.GetString("olddate")).AddHours(3).ToShortTimeString(), Pause.questText.text);
     }
 
     static void Quest(int number, DateTime drawnAt)
@@ -91,6 +92,8 @@ public class RewardTests : Game
         Pause.ShowAd();
         Run(10);
         Assert.Equal(5300, Stats.coins);
+        Assert.Equal(5300, PlayerPrefs.GetInt("coins"));
+        Assert.Equal("Diamonds:5300", Pause.coinsText.text);
         Advertisement.answer = ShowResult.Skipped;
         Pause.ShowAd();
         Advertisement.answer = ShowResult.Failed;
@@ -122,6 +125,7 @@ public class RewardTests : Game
         if (File.Exists(screenshot))
             File.Delete(screenshot);
         PlayerPrefs.SetInt("highscore", 42);
+        PlayerPrefs.SetString("olddate", DateTime.Now.AddDays(-2).ToString());
         Start();
         Pause.ShareButton();
         Assert.StartsWith("My best score is 42", Pause.shareText.text);
