@@ -237,8 +237,8 @@ public class CharacterControllerScript : MonoBehaviour {
                         v = Camera.main.ScreenToWorldPoint(touch.position);
 
                         // allow dash only if player touched (near) player character
-                        if ((Mathf.Abs(transform.position.x - v.x) < (float)1))
-                            if ((Mathf.Abs(transform.position.y - v.y) < (float)1))
+                        if ((Mathf.Abs(transform.position.x - v.x) < 1f))
+                            if ((Mathf.Abs(transform.position.y - v.y) < 1f))
                                 allow = true;
                     }
 
