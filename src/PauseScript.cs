@@ -345,7 +345,6 @@ public class PauseScript : MonoBehaviour
         switch (result)
         {
             case ShowResult.Finished:
-                PlayerPrefs.SetInt("coins", playerStats.coins);
                 SpendDiamonds(300);
                 coinsText.text = "Diamonds:" + playerStats.coins;
                 break;
